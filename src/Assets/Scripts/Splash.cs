@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class Splash : MonoBehaviour
+{
+
+    public float pauseIntro = 2f;
+	void Start()
+	{
+	    Debug.Log("Splash: Start");
+	}
+	
+	void Update()
+	{
+	    Debug.Log("Splash: Update");
+	    Application.LoadLevel("MainScene");
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CharacterHead : MonoBehaviour
+{
+	void Start ()
+	{
+
+	}
+
+	void Update ()
+	{
+
+	}
+}

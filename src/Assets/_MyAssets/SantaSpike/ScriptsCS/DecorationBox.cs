@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class DecorationBox : MonoBehaviour 
+{
+
+	public DecorationBox()
+	{
+	}
+
+	void Start () 
+	{
+	
+	}
+
+	void Update () 
+	{
+	
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class PresentPosition : MonoBehaviour 
+{
+	public int spriteLayer;
+
+	public PresentPosition()
+	{
+	}
+
+	void Start () 
+	{
+	
+	}
+
+	void Update () 
+	{	
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Pudding : MonoBehaviour 
+{
+	public Pudding()
+	{
+	}
+
+	void ChangeableObjectChanged (ChangeableGameObject currentObjectId)
+	{
+
+	
+	}
+}

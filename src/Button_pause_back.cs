@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Button_pause_back : ButtonWrapper {
+
+    public PauseMenuBack pauseMenuBack;
+
+    public override void OnTap()
+    {
+        mainLoop.UnPause();
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MoonPosition : MonoBehaviour
+{
+	public tk2dSprite sprite;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SceneLoop_7 : SceneLoopDaddy {
+
+
+}

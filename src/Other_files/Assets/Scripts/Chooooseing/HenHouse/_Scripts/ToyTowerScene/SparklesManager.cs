@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class SparklesManager : MonoBehaviour
+{
+	public Bauble [] baubles;
+
+//----------------------------------------------------
+	void Awake ()
+	{
+		baubles = gameObject.GetComponentsInChildren<Bauble>(true);
+	}
+
+//----------------------------------------------------
+	public void TurnOnSparkles ()
+	{
+		foreach(Bauble baub in baubles)
+		{
+			if(baub.baubleType == Bauble.BaubleType.TOP_MIDDLE)
+			{
+				baub.sparklePatch.sparklesOn = true;
+			}
+		}
+	}
+	
+//----------------------------------------------------
+	public void EnterScene ()
+	{
+		TurnOnSparkles();
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class FitToHeight : MonoBehaviour
+{	
+//----------------------------------------------------
+	void Start ()
+	{
+	}
+
+//----------------------------------------------------
+	void Update ()
+	{		
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ZoomInWindow : MonoBehaviour {
+	public float zoomInTarget;
+    public HenHouseModel model;
+
+}
