@@ -3,7 +3,7 @@ using UnityEngine;
 public class SceneController : MonoBehaviour {
 
 	public enum SceneType {	Scene_HomeScreen = -1, Scene1_, Scene2_, Scene3_, Scene4_, Scene5_, Scene6_, Scene7_UnwrappingPresents, 
-		Scene8_, Scene9_SantaOnRoof, Scene10_, Scene11_EndScene};
+		Scene8_, Scene9_SantaOnRoof, Scene10_, Scene11_EndScene, Scene_Mall, Forest};
 
 	public bool logOn = false;
 

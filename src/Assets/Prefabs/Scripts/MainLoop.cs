@@ -31,7 +31,8 @@ public class MainLoop : MonoBehaviour
     {
         InMenu,
         InGame,
-        GoingToMenu
+        GoingToMenu,
+        kInIntro
     }
 
     public bool                 lastTransitionIsForward;

@@ -33,7 +33,7 @@ public class BaubleManager : MonoBehaviour
 	{
 		foreach (Bauble bauble in baubles)
 		{
-			if (bauble.baubleType == Bauble.BaubleType.kGlass)
+			if (bauble.baubleType == Bauble.BaubleType.Bauble)
 				bauble.sparklePatch.sparklesOn = true;
 		}
 	}

@@ -20,7 +20,7 @@ public class ChristmasTree : MonoBehaviour
 
 		foreach (Bauble bauble in baubles)
 		{
-			if (bauble.baubleType == Bauble.BaubleType.kGlass)
+			if (bauble.baubleType == Bauble.BaubleType.Bauble)
 				bauble.DoRandomColourSwapSoon();
 		}
 	}

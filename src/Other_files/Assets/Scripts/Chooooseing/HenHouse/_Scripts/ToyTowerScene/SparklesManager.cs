@@ -15,7 +15,7 @@ public class SparklesManager : MonoBehaviour
 	{
 		foreach(Bauble baub in baubles)
 		{
-			if(baub.baubleType == Bauble.BaubleType.TOP_MIDDLE)
+			if(baub.baubleType == Bauble.BaubleType.Bauble)
 			{
 				baub.sparklePatch.sparklesOn = true;
 			}
