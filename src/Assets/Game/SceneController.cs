@@ -48,6 +48,7 @@ public class SceneController : MonoBehaviour {
 		}
 		
 		scenes[(int)currentScene].gameObject.SetActive(true);
+		ActivateInteriorScene((int)currentScene);
 
 		// reset all clouds
 		Cloud[] clouds = gameObject.GetComponentsInChildren<Cloud>(true);

@@ -161,7 +161,7 @@ public class CameraController : MonoBehaviour {
 
 			ZoomTransition zoomTrans = null;
 
-			if (sceneController.startAtScene == SceneController.SceneType.Scene_HomeScreen) {
+			if (sceneController.startAtScene-1 == SceneController.SceneType.Scene_HomeScreen) {
 				zoomTrans = fromMenuTransition;
 			}
 			else {
