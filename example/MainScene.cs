@@ -33,7 +33,8 @@ public static partial class Scenes
 
 	static readonly string[] readingText =
 	{
-		"The Christmas train puffs into the station, and out hop Evdavio and George.",
+		"The Christmas train puffs into the snowy station, and out hop Evdavio and George with their bags. Mrs Rabbit waves"
+			+ " hello, and Santa checks his long list twice. Toot toot! Who will be the first to climb down onto the platform?",
 		"Santa's sack is full to the top. Let's stack the presents into a tower!",
 		"Stir the Christmas pudding, round and round, and make a wish.",
 		"One bauble, two baubles... hang them all on the Christmas tree.",
@@ -65,6 +66,9 @@ public static partial class Scenes
 
 	static GameObject[] pageRoots;
 	static GameObject[] pageContents;
+
+	// The sky the sky camera sees, added by a later file.
+	static partial void MoreSky();
 
 	// Layers as the project has them set up.
 	public static int GuiLayer { get { return Kit.Layer("GUI", 8); } }
@@ -111,6 +115,7 @@ public static partial class Scenes
 		GameObject interiors = MakeInteriors();
 		MakeSnow();
 		MakePages(interiors);
+		MoreSky();
 		MakeUi();
 
 		MainLoop = Kit.Add<MainLoop>(Kit.Make("MainLoop", null, 0f, 0f));
@@ -161,7 +166,8 @@ public static partial class Scenes
 	static void MakeCameras()
 	{
 		int everything = ~((1 << GuiLayer) | (1 << SkyLayer));
-		Camera main = Kit.MakeCamera("Main Camera", null, 0f, 0f, -1000f, everything);
+		// on a rig that follows the GUI camera (MainCameraFollowUI): the village slides behind the menu's screens
+		Camera main = Kit.MakeCamera("Main Camera", Kit.Make("Main Camera Rig", null, 0f, 0f), 0f, 0f, -1000f, everything);
 		MainCamera = CameraControllerOn(main, false);
 
 		SkyCamera = Kit.MakeCamera("Sky Camera", null, 0f, 30000f, -1000f, 1 << SkyLayer);
@@ -249,7 +255,6 @@ public static partial class Scenes
 			scenes[i].readingText = readingText[i];
 			loops[i] = AddSceneLoop(i, root);
 			loops[i].isFirstScene = (i == 0);
-			loops[i].isLastScene = (i == NumPages - 1);
 			loops[i].pauseBeforeSceneNarrationForward = 1.5f;
 			loops[i].pauseBeforeSceneNarrationBackward = 0.5f;
 
@@ -420,6 +425,9 @@ public static partial class Scenes
 		uiRoot.transform.localScale = new Vector3(0.001f, 0.001f, 0.001f);
 
 		GuiCamera = Kit.MakeCamera("GUI Camera", uiRoot, -5.462e6f, 0f, 0f, 1 << GuiLayer);
+		Kit.Add<SetClearFlags>(GuiCamera.gameObject).myCamera = GuiCamera;
+		Kit.Add<MainCameraFollowUI>(MainCamera.transform.parent.gameObject).uiCamera = GuiCamera.gameObject;
+		Kit.Add<SetQualityLevel>(Kit.Make("SetQualityLevel", null, 0f, 0f));
 		UiCamController uiCam = Kit.Add<UiCamController>(GuiCamera.gameObject);
 		uiCam.tweenDaddy = TweenDaddy;
 		uiCam.moveDurationToGame = 2f;
@@ -460,9 +468,15 @@ public static partial class Scenes
 
 		// the screens in ScreenId order: home, info, legal
 		GameObject home = MenuScreenAt("Home Screen", -5.462e6f, 0f);
-		Kit.Button<Button_Start>("Start", home, 0f, -300000f, 500000f, 250000f);
+		Kit.Add<PulseTween>(Kit.Button<Button_Start>("Start", home, 0f, -300000f, 500000f, 250000f).gameObject);
 		GoToScreenButton("Info", home, -850000f, -620000f, ScreenId.InfoScreen);
 		GoToScreenButton("More Apps", home, 850000f, -620000f, ScreenId.MoreApps);
+		for (int i = 0; i < 2; i++)
+		{
+			Cloud cloud = Kit.Add<Cloud>(Kit.Make("Cloud", home, -600000f + i * 1100000f, 450000f + i * 150000f));
+			cloud.speed = 40000f + i * 25000f;
+			cloud.driftRange = 1300000f;
+		}
 		GameObject info = MenuScreenAt("Info Screen", -5.462e6f, 1.536e6f);
 		GoToScreenButton("Home", info, -850000f, 620000f, ScreenId.HomeScreen);
 		GoToScreenButton("Legal", info, 850000f, -620000f, ScreenId.LegalScreen);
@@ -481,7 +495,9 @@ public static partial class Scenes
 
 	static void GoToScreenButton(string name, GameObject screen, float x, float y, ScreenId id)
 	{
-		Kit.Button<Button_GoToScreen>(name, screen, x, y, 200000f, 200000f).screenId = id;
+		Button_GoToScreen button = Kit.Button<Button_GoToScreen>(name, screen, x, y, 200000f, 200000f);
+		button.screenId = id;
+		Kit.Add<PulseTween>(button.gameObject).appearOnScreenId = (int)id + 1;
 	}
 
 	// The panel shown in the game: the pause button, and the pause menu it opens (back, home, sound on/off).
@@ -498,7 +514,12 @@ public static partial class Scenes
 		Kit.Add<UILabel>(pausedWord).text = "Paused";
 		Kit.Add<FadeInAndOut>(pausedWord);
 
-		PauseMenuBack menu = Kit.Add<PauseMenuBack>(Kit.Make("PauseMenuBack", panel, -900000f, 440000f));
+		// the pause corner, in pixels, kept at the screen's top left by ScreenAnchor
+		GameObject pixels = Kit.Make("Pixels", panel, 0f, 0f);
+		pixels.transform.localScale = new Vector3(1000f, 1000f, 1000f);
+		GameObject corner = Kit.Make("TopLeftCorner", pixels, 0f, 0f);
+		Kit.Add<ScreenAnchor>(corner).edgeOffset = new Vector2(124f, 128f);
+		PauseMenuBack menu = Kit.Add<PauseMenuBack>(Kit.Make("PauseMenuBack", corner, 0f, -200f));
 		menu.spriteBack = Kit.UiSprite(menu.gameObject, new Color(1f, 1f, 1f, 0f));
 		menu.closedColor = new Color(1f, 1f, 1f, 0f);
 		menu.openColor = new Color(0.2f, 0.3f, 0.6f, 0.8f);
@@ -509,15 +530,16 @@ public static partial class Scenes
 		menu.pausedWord = pausedWord;
 		MenuController.pauseMenu = menu;
 
-		Button_Pause pause = PauseButton<Button_Pause>("Pause", panel, 640000f);
+		Button_Pause pause = PauseButton<Button_Pause>("Pause", corner, 0f);
 		pause.pauseMenuBack = menu;
-		Button_pause_back back = PauseButton<Button_pause_back>("Back", panel, 640000f);
+		Button_pause_back back = PauseButton<Button_pause_back>("Back", corner, 0f);
 		back.pauseMenuBack = menu;
+		pause.transform.localPosition = new Vector3(0f, 0f, 1f); // behind the back button: the pause button fades out under it
 		pause.otherButton = back.gameObject;
-		Button_Home homeButton = PauseButton<Button_Home>("Home", panel, 440000f);
-		Button_Sfx soundOff = PauseButton<Button_Sfx>("Sound Off", panel, 240000f);
+		Button_Home homeButton = PauseButton<Button_Home>("Home", corner, -200f);
+		Button_Sfx soundOff = PauseButton<Button_Sfx>("Sound Off", corner, -400f);
 		soundOff.sfxOn = false;
-		Button_Sfx soundOn = PauseButton<Button_Sfx>("Sound On", panel, 240000f);
+		Button_Sfx soundOn = PauseButton<Button_Sfx>("Sound On", corner, -400f);
 		soundOn.sfxOn = true;
 		soundOff.otherToggle = soundOn;
 		soundOn.otherToggle = soundOff;
@@ -531,7 +553,7 @@ public static partial class Scenes
 
 	static T PauseButton<T>(string name, GameObject panel, float y) where T : ButtonWrapper
 	{
-		T button = Kit.Button<T>(name, panel, -900000f, y, 160000f, 160000f);
+		T button = Kit.Button<T>(name, panel, 0f, y, 160f, 160f);
 		Kit.Add<FadeInAndOut>(button.gameObject);
 		return button;
 	}

@@ -743,6 +743,7 @@ public class CameraController : MonoBehaviour {
 		
 		isZoomingIn = false;
 		isZoomingOut = false;
+		zoomOutQueued = false;
 		
 		zoomTarget.z = 1.0f;
 		cameraTk2d.CameraSettings.orthographicSize = 768.0f;
