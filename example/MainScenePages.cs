@@ -47,10 +47,10 @@ public static partial class Scenes
 			position.spriteLayer = 10 - i;
 			loop.presentSack.presentPositions[i] = position;
 		}
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < 6; i++)
 		{
 			GameObject present = Kit.Make("Present " + (i + 1), sack, 0f, 100f + i * 80f);
-			Kit.Sprite(present, Color.white).SetSprite("present" + (i + 1));
+			Kit.Sprite(present, Color.white).SetSprite("present" + (i % 3 + 1));
 			Kit.Add<Present>(present);
 		}
 
@@ -84,15 +84,14 @@ public static partial class Scenes
 		loop.risingPudding = Kit.Add<RisingPudding>(pudding);
 		loop.risingPudding.bottomPos = -100f;
 		loop.risingPudding.topPos = 60f;
-		StillFrames(pudding, "pudding");
+		SimpleSpriteAnimation stirred = StillFrames(pudding, "pudding");
 		GameObject milk = Kit.Make("MilkLayer", pudding, 0f, 20f);
 		loop.risingPudding.milkLayer = Kit.Sprite(milk, new Color(1f, 1f, 1f, 0.7f));
 		loop.risingPudding.milkLayerSA = StillFrames(milk, "milk");
 
 		GameObject swirl = Kit.Make("Swirl", bowl, 0f, 40f);
-		Kit.Sprite(swirl, Color.white);
 		loop.stirringSound = Kit.Add<StirringSound>(swirl);
-		loop.stirringSound.swirlingPuddingAnim = StillFrames(swirl, "swirl");
+		loop.stirringSound.swirlingPuddingAnim = stirred;
 		loop.stirringSound.stirFx = Kit.Add<LoopingSound>(swirl);
 		loop.stirringSound.stirFx.soundId = Kit.Group("stirring");
 
@@ -112,14 +111,15 @@ public static partial class Scenes
 		return animation;
 	}
 
-	// The bauble box: the manager and the bauble it copies.
+	// The tree with the bauble manager on it (before the tree's script, so that the tree finds the baubles made), and the box.
 	static void Page4(SceneLoop_4 loop, GameObject content)
 	{
-		GameObject baublePrefab = Kit.Make("BaublePrefab", content, 0f, 0f);
-		Bauble bauble = Kit.Add<Bauble>(baublePrefab);
-		bauble.sprite = Kit.Sprite(baublePrefab, Color.white);
-		loop.baubleManager = Kit.Add<BaubleManager>(Kit.Make("BaubleManager", content, 0f, 0f));
-		loop.baubleManager.baublePrefab = bauble;
+		GameObject tree = Kit.Make("ChristmasTree", content, 0f, 0f);
+		Kit.Box(tree, 700f, 900f);
+		loop.baubleManager = Kit.Add<BaubleManager>(Kit.Make("BaubleManager", tree, 0f, 0f));
+		BaubleBox(loop, content, tree);
+		Kit.Add<ChristmasTree>(tree).sparkleSound = Kit.Group("SFX_Sparkle_sound");
+		Kit.Add<GameButton>(tree).sendTapMessageTo = tree;
 		MorePage4(loop, content);
 	}
 
@@ -150,14 +150,12 @@ public static partial class Scenes
 		MorePage5(loop, content);
 	}
 
-	// A thing tapped through two states, one child each.
+	// A thing tapped through two states, one child each; it tells itself (its Curtains or LightSwitch) of each change.
 	static ChangeableGameObject TwoStates(string name, GameObject parent, float x, float y, string first, string second)
 	{
 		GameObject go = Kit.Make(name, parent, x, y);
 		Kit.Box(go, 300f, 400f);
-		Kit.Add<ChangeableGameObjectObject>(Kit.Make(name + " " + first, go, 0f, 0f));
-		Kit.Add<ChangeableGameObjectObject>(Kit.Make(name + " " + second, go, 0f, 0f));
-		return Kit.Add<ChangeableGameObject>(go);
+		return Changeable(go, go, null, first, second);
 	}
 
 	static FadePanel DarkPanel(string name, GameObject parent, float alpha)
