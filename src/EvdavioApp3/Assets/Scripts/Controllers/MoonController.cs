@@ -46,6 +46,8 @@ public class MoonController : MonoBehaviour
 		{ currentScene = 0; }
 		if(prevScene<0)
 		{ prevScene = 0; }
+		if(nextScene>=moonPositions.Length)
+		{ nextScene = currentScene; }
 
 	
 		if(mainCamera.transform.localPosition.x > sceneController.GetSceneLoop(currentScene).transform.localPosition.x)
