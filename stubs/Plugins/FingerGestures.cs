@@ -64,12 +64,14 @@ public class FingerGestures : MonoBehaviour
 		state.pressPosition = screenPos;
 		state.pressPending = true;
 		state.releasePending = false;
+		UnityEngine.EventSystems.EventSystem.Press(finger, screenPos);
 	}
 
 	// Host: a pressed finger slides to screenPos.
 	public static void MoveTo(int finger, Vector2 screenPos)
 	{
 		StateOf(finger).position = screenPos;
+		UnityEngine.EventSystems.EventSystem.MoveTo(finger, screenPos);
 	}
 
 	// Host: the finger leaves the screen.
@@ -80,6 +82,7 @@ public class FingerGestures : MonoBehaviour
 		{
 			state.releasePending = true;
 		}
+		UnityEngine.EventSystems.EventSystem.Release(finger);
 	}
 
 	static FingerGestures()

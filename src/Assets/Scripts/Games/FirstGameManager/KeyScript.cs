@@ -1,6 +1,7 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 
-public class Key : MonoBehaviour {
+public class Key : MonoBehaviour, IBeginDragHandler, IDragHandler {
 
 
 	int _key;
@@ -35,6 +36,16 @@ public class Key : MonoBehaviour {
     }
 	// Use this for initialization
 	void Start () {
+    }
+
+    public void OnBeginDrag(PointerEventData eventData)
+    {
+        offset = transform.position - eventData.pressEventCamera.ScreenPointToRay(eventData.pressPosition).origin;
+    }
+
+    public void OnDrag(PointerEventData eventData)
+    {
+        transform.position = eventData.pressEventCamera.ScreenPointToRay(eventData.position).origin + offset;
     }
 
     void OnCollisionEnter2D(Collision2D collision)
