@@ -23,5 +23,6 @@ public static partial class Scenes
 		Host.RegisterScene("Splash", BuildSplash);
 		Host.RegisterScene("Ident", BuildIdent);
 		Host.RegisterScene("CrossSale", BuildCrossSale);
+		RegisterMiniScenes();
 	}
 }
