@@ -98,11 +98,6 @@ public class tk2dCamera : MonoBehaviour
 	public float ZoomFactor
 	{
 		get { return zoomFactor; }
-		set
-		{
-			zoomFactor = value;
-			ApplyToCamera();
-		}
 	}
 
 	void Awake()

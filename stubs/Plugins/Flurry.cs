@@ -7,8 +7,6 @@ public static class Flurry
 	// Every event logged since the last Reset, in order (host/tests).
 	public static readonly List<string> Events = new List<string>();
 
-	public static bool SessionStarted { get; private set; }
-
 	static Flurry()
 	{
 		Host.Resetting += Reset;
@@ -16,7 +14,6 @@ public static class Flurry
 
 	public static void StartSession()
 	{
-		SessionStarted = true;
 		Host.Print("analytics session start");
 	}
 
@@ -26,10 +23,9 @@ public static class Flurry
 		Host.Print("analytics " + eventName);
 	}
 
-	// A fresh world: no session, no events.
+	// A fresh world: no events.
 	private static void Reset()
 	{
-		SessionStarted = false;
 		Events.Clear();
 	}
 }

@@ -32,9 +32,6 @@ public static class MasterAudio
 	private static bool mixerIsPaused;
 	private static bool mixerMuted;
 
-	// Every group started, in order (host/tests).
-	public static readonly List<string> Played = new List<string>();
-
 	// All sound silenced (groups keep their state).
 	public static bool MixerMuted
 	{
@@ -155,7 +152,7 @@ public static class MasterAudio
 		Host.Resetting += Reset;
 	}
 
-	// A fresh world: silence, full volumes, nothing played.
+	// A fresh world: silence, full volumes.
 	private static void Reset()
 	{
 		states.Clear();
@@ -163,13 +160,11 @@ public static class MasterAudio
 		mixerPaused.Clear();
 		mixerIsPaused = false;
 		mixerMuted = false;
-		Played.Clear();
 	}
 
 	private static void Play(string sType)
 	{
 		states[sType] = GroupState.Playing;
-		Played.Add(sType);
 		Host.Print("sound play " + sType);
 	}
 

@@ -11,8 +11,8 @@ public delegate void UpdateBonesDelegate(SkeletonAnimation skeletonAnimation);
 
 public class SkeletonAnimation : SkeletonRenderer
 {
-	const float DefaultDuration = 1f;
-	static readonly Dictionary<string, float> durations = new Dictionary<string, float>();
+	// Without skeleton data every animation lasts one second.
+	internal const float DefaultDuration = 1f;
 
 	public bool loop;
 	public float timeScale = 1f;
@@ -24,18 +24,6 @@ public class SkeletonAnimation : SkeletonRenderer
 	internal readonly List<SkeletonUtilityConstraint> constraints = new List<SkeletonUtilityConstraint>();
 	string startingAnimation;
 	bool initialised;
-
-	// The host's way to give an animation its length in seconds (there is no skeleton data); unknown names last 1 second.
-	public static void SetDuration(string animationName, float seconds)
-	{
-		durations[animationName] = seconds;
-	}
-
-	internal static float DurationOf(string animationName)
-	{
-		float seconds;
-		return durations.TryGetValue(animationName, out seconds) ? seconds : DefaultDuration;
-	}
 
 	// The animation on track 0 (null when the track is empty). Setting it starts that animation on track 0, looping per loop,
 	// unless it is already the one playing; null or "" empties the track. Set before Awake (as the inspector does) it starts at Awake.
@@ -224,7 +212,7 @@ namespace Spine
 		static TrackEntry NewEntry(string animationName, bool loop, float delay)
 		{
 			TrackEntry entry = new TrackEntry();
-			entry.animation = new Animation(animationName, SkeletonAnimation.DurationOf(animationName));
+			entry.animation = new Animation(animationName, SkeletonAnimation.DefaultDuration);
 			entry.endTime = entry.animation.duration;
 			entry.loop = loop;
 			entry.delay = delay;

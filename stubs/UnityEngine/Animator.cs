@@ -1,15 +1,10 @@
-// Stand-in for the Unity engine: Animator (keeps its parameters; no animation is played).
-using System.Collections.Generic;
-
+// Stand-in for the Unity engine: Animator (parameters are not kept; no animation is played).
 namespace UnityEngine
 {
 	public class Animator : Behaviour
 	{
-		internal readonly Dictionary<string, int> integers = new Dictionary<string, int>();
-
 		public void SetInteger(string name, int value)
 		{
-			integers[name] = value;
 		}
 	}
 }

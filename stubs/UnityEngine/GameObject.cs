@@ -27,11 +27,6 @@ namespace UnityEngine
 			get { return transformComponent; }
 		}
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
 		public bool activeSelf
 		{
 			get { return activeFlag; }

@@ -93,12 +93,6 @@ namespace UnityEngine
 			}
 		}
 
-		// Sends OnApplicationPause(paused) to the scripts of active objects, as the engine does when the app goes to or comes from the background.
-		public static void ApplicationPause(bool paused)
-		{
-			World.ApplicationPause(paused);
-		}
-
 		public static void Reset()
 		{
 			foreach (GameObject go in World.objects)
@@ -127,7 +121,6 @@ namespace UnityEngine
 			QualitySettings.masterTextureLimit = 0;
 			Input.multiTouchEnabled = true;
 			Input.acceleration = Vector3.zero;
-			Physics.Reset();
 			if (Resetting != null) Resetting();
 		}
 	}

@@ -12,11 +12,6 @@ namespace UnityEngine
 			return System.Math.Abs(f);
 		}
 
-		public static int Abs(int value)
-		{
-			return System.Math.Abs(value);
-		}
-
 		public static float Sin(float f)
 		{
 			return (float)System.Math.Sin(f);

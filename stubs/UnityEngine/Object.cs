@@ -55,11 +55,6 @@ namespace UnityEngine
 			return !IsNull(o);
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			return Cloner.Clone(original);
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Cloner.Clone(original);

@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		const int DefaultRaycastLayers = ~(1 << 2);
 		internal static readonly Vector3 gravity = new Vector3(0f, -9.81f, 0f);
-		static readonly HashSet<int> ignoredPairs = new HashSet<int>();
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
 		{
@@ -23,12 +22,6 @@ namespace UnityEngine
 
 		public static void IgnoreLayerCollision(int layer1, int layer2)
 		{
-			ignoredPairs.Add(layer1 < layer2 ? layer1 * 32 + layer2 : layer2 * 32 + layer1);
-		}
-
-		internal static void Reset()
-		{
-			ignoredPairs.Clear();
 		}
 
 		internal static void Step(float dt)

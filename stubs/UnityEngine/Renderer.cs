@@ -22,11 +22,6 @@ namespace UnityEngine
 				}
 				return materialValue;
 			}
-			set
-			{
-				materialValue = value;
-				materialOwner = serial;
-			}
 		}
 	}
 

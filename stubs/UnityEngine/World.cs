@@ -114,17 +114,17 @@ namespace UnityEngine
 			MethodInfo m;
 			if (!callbacks.TryGetValue((type, name), out m))
 			{
-				m = FindMethod(type, name, name == "OnApplicationPause" ? new[] { typeof(bool) } : Type.EmptyTypes);
+				m = FindMethod(type, name, Type.EmptyTypes);
 				callbacks[(type, name)] = m;
 			}
 			return m;
 		}
 
-		internal static void Call(MonoBehaviour mb, string name, params object[] args)
+		internal static void Call(MonoBehaviour mb, string name)
 		{
 			MethodInfo m = Callback(mb.GetType(), name);
 			if (m == null) return;
-			object result = Invoke(mb, m, args);
+			object result = Invoke(mb, m, null);
 			IEnumerator routine = result as IEnumerator;
 			if (routine != null) StartCoroutine(mb, routine);
 		}
@@ -381,16 +381,6 @@ namespace UnityEngine
 			RunCoroutines();
 			RunCallback("LateUpdate");
 			ProcessDestroy();
-		}
-
-		internal static void ApplicationPause(bool paused)
-		{
-			foreach (Component c in components.ToArray())
-			{
-				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb == null || !mb.awoken || mb.destroyed || !mb.owner.activeInHierarchy) continue;
-				Call(mb, "OnApplicationPause", paused);
-			}
 		}
 
 		// Destruction
