@@ -9,6 +9,8 @@ using UnityEngine;
 //   tap <object name>                    at the screen point of that object's collider
 //   drag <x1> <y1> <x2> <y2> [seconds]   (default 0.3 s)
 //   hold <x> <y> <seconds>
+//   key <KeyCode name>                   the device's key, e.g. key Escape (the back key)
+// A point off the screen is not pressed: an error is printed.
 // Blank lines and lines starting with # are skipped; each command is echoed as "> command".
 public static class Runner
 {
@@ -57,7 +59,8 @@ public static class Runner
 			case "tap":
 				if (allNumbers && numbers.Length == 2)
 				{
-					Tap(new Vector2(numbers[0], numbers[1]));
+					Vector2 point = new Vector2(numbers[0], numbers[1]);
+					if (OnScreen(point)) Tap(point);
 					return;
 				}
 				if (words.Length > 1)
@@ -69,6 +72,7 @@ public static class Runner
 						Host.Print("error: no object named " + name);
 						return;
 					}
+					if (!OnScreen(point.Value)) return;
 					Host.Print("touch " + name + " at " + Pixels(point.Value));
 					Tap(point.Value);
 					return;
@@ -77,19 +81,44 @@ public static class Runner
 			case "drag":
 				if (allNumbers && (numbers.Length == 4 || numbers.Length == 5))
 				{
-					Drag(new Vector2(numbers[0], numbers[1]), new Vector2(numbers[2], numbers[3]), numbers.Length == 5 ? numbers[4] : 0.3f);
+					Vector2 from = new Vector2(numbers[0], numbers[1]), to = new Vector2(numbers[2], numbers[3]);
+					if (OnScreen(from, to)) Drag(from, to, numbers.Length == 5 ? numbers[4] : 0.3f);
 					return;
 				}
 				break;
 			case "hold":
 				if (allNumbers && numbers.Length == 3)
 				{
-					Hold(new Vector2(numbers[0], numbers[1]), numbers[2]);
+					Vector2 point = new Vector2(numbers[0], numbers[1]);
+					if (OnScreen(point)) Hold(point, numbers[2]);
+					return;
+				}
+				break;
+			case "key":
+				KeyCode key;
+				if (words.Length == 2 && Enum.TryParse(words[1], out key))
+				{
+					Host.PressKey(key);
+					Host.Step();
 					return;
 				}
 				break;
 		}
 		Host.Print("error: unknown command: " + command);
+	}
+
+	// A finger can only press the screen.
+	static bool OnScreen(params Vector2[] points)
+	{
+		foreach (Vector2 point in points)
+		{
+			if (!Kit.OnScreen(point))
+			{
+				Host.Print("error: " + Pixels(point) + " is off the screen");
+				return false;
+			}
+		}
+		return true;
 	}
 
 	// press, a couple of frames, release

@@ -213,7 +213,7 @@ public static class Kit
 					continue;
 				}
 				Vector2 screen = ScreenPoint(camera, points[i]);
-				if (screen.x >= 0f && screen.x <= Screen.width && screen.y >= 0f && screen.y <= Screen.height)
+				if (OnScreen(screen))
 				{
 					return screen;
 				}
@@ -224,6 +224,11 @@ public static class Kit
 			}
 		}
 		return offScreen;
+	}
+
+	public static bool OnScreen(Vector2 screen)
+	{
+		return screen.x >= 0f && screen.x <= Screen.width && screen.y >= 0f && screen.y <= Screen.height;
 	}
 
 	// The screen point whose ray passes through world: found from the camera's own rays (for an orthographic camera

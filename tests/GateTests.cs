@@ -122,11 +122,13 @@ public class GateTests
 		DragTo(KeyNumbered(asked[0]).name, "Question");
 		Assert.False(Play.Printed("Dropped something"));
 		Assert.True(KeyNumbered(asked[0]).activeSelf);
-		GameObject wrong = KeyNumbered(asked[1]);
+		GameObject wrong = GameObject.Find(KeyNumbered(asked[0]).name == "Key 3" ? "Key 4" : "Key 3"); // where the book's Start will be
 		DragTo(wrong.name, "KeyHole");
 		Play.Run("wait 0.2");
 		Assert.True(Play.Printed("The fail scene is MainScene"));
 		Assert.Equal("MainScene", Host.CurrentScene);
+		Play.Run("wait 1");
+		Assert.False(Play.Printed("Button_Start OnTap")); // the drag's touch was the gate's, not the book's
 
 		Play.Load("ParentGate");
 		Play.Run("wait 0.2", "tap Quit", "wait 0.2");

@@ -16,11 +16,11 @@ public class StorybookTests
 	static float MainX { get { return Scenes.MainCamera.transform.localPosition.x; } }
 	static Vector2 GuiCam { get { return Scenes.GuiCamera.transform.localPosition; } }
 
-	// loaded and a second on; GateData's config reading (on a thread-pool thread) done
-	static void Boot(int sfxOn = 1)
+	// loaded (with "SfxOn" set first, if given) and a second on; GateData's config reading (on a thread-pool thread) done
+	static void Boot(int? sfxOn = null)
 	{
 		Play.Load("MainScene");
-		PlayerPrefs.SetInt("SfxOn", sfxOn);
+		if (sfxOn != null) PlayerPrefs.SetInt("SfxOn", sfxOn.Value);
 		Play.Run("wait 1");
 		ConfigRead();
 	}
@@ -30,7 +30,7 @@ public class StorybookTests
 		Assert.True(SpinWait.SpinUntil(() => { lock (Host.Lines) { return Host.Lines.Any(l => l.StartsWith("Data is")); } }, 5000));
 	}
 
-	static void StartBook(int sfxOn = 1)
+	static void StartBook(int? sfxOn = null)
 	{
 		Boot(sfxOn);
 		Play.Run("tap Start", "wait 4");
@@ -89,7 +89,7 @@ public class StorybookTests
 	public void MenuButtonsEaseTheGuiCameraToTheirScreensAfterTheQueuedDelay()
 	{
 		Boot();
-		Play.Run("tap Info", "tap Legal"); // a second button while one waits is refused
+		Play.Run("tap Info", "tap More Apps"); // a second button while one waits is refused
 		Assert.Equal(new Vector2(-5.462e6f, 0f), GuiCam);
 		Play.Run("wait 1.5");
 		Assert.Equal(new Vector2(-5.462e6f, 1.536e6f), GuiCam);
@@ -221,6 +221,9 @@ public class StorybookTests
 		Assert.False(Scenes.MainLoop.isPaused);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(3, Play.Count("PauseMenuBack:Close"));
+		Play.Run("wait 0.5", "tap Pause", "tap Pause", "wait 1"); // the quick second tap lands on Back: the pause button comes back
+		Assert.False(Scenes.MainLoop.isPaused);
+		Assert.True(Active("Pause"));
 		Play.NoErrors();
 	}
 
@@ -276,13 +279,12 @@ public class StorybookTests
 	public void OnlyTheQuitButtonsAnswerWhileTheQuitPanelShows()
 	{
 		Boot();
-		Scenes.MenuController.quitPanel.Show();
-		Play.Run("tap 1200 400", "wait 1"); // on Start
+		Play.Run("key Escape", "tap 1200 400", "wait 1"); // the back key, then a tap on Start
+		Assert.True(Scenes.MainLoop.inQuitScreen && Active("QuitPanel"));
 		Assert.False(Play.Printed("Button_Start OnTap"));
 		Play.Run("tap No");
 		Assert.False(Scenes.MainLoop.inQuitScreen || Active("QuitPanel"));
-		Scenes.MenuController.quitPanel.Show();
-		Play.Run("tap Yes");
+		Play.Run("key Escape", "tap Yes");
 		Assert.True(Host.Quit);
 		Assert.True(Play.Printed("quit"));
 	}
@@ -302,7 +304,7 @@ public class StorybookTests
 
 		StartBook(0);
 		Vector2 area = Kit.ScreenPointOf("WordsDragArea").Value;
-		string up = "drag " + area.x + " " + area.y + " " + area.x + " " + (area.y + 500);
+		string up = "drag " + area.x + " " + (area.y - 100) + " " + area.x + " " + (area.y + 200);
 		Play.Run(up, up);
 		Assert.Equal(Words(0).GetMaxScroll(), TextY(0));
 		Assert.Equal(1, Play.Count("analytics Scene 1: Finger scrolling text box - reached end"));
@@ -349,7 +351,14 @@ public class StorybookTests
 		float y = flakes[0].transform.localPosition.y;
 		Play.Run("wait 0.5");
 		Assert.True(flakes[0].transform.localPosition.y < y);
-		Play.Run("wait 30");
+		bool respawned = false;
+		for (int i = 0; i < 60; i++)
+		{
+			y = flakes[0].transform.localPosition.y;
+			Play.Run("wait 0.5");
+			respawned |= flakes[0].transform.localPosition.y > y + 1000f; // back at the top
+		}
+		Assert.True(respawned);
 		Assert.All(flakes, s => Assert.InRange(s.transform.localPosition.y, -900f, -900f + 1820f));
 		Assert.All(flakes, s => Assert.InRange(s.transform.position.x, -5462f - 1400f, -5462f + 1400f));
 
@@ -388,5 +397,8 @@ public class StorybookTests
 		Assert.Equal(150f, Scenes.MainCamera.transform.position.x, 0);
 		Assert.True((Kit.ScreenPointOf("Pause").Value - new Vector2(124f, 1408f)).magnitude < 0.1f);
 		Play.NoErrors();
+		Play.Run("tap Home"); // the hidden Info screen's, off the screen: not pressed
+		Assert.True(Play.Printed("error: -5288 2924 is off the screen"));
+		Assert.Equal(Vector2.zero, GuiCam);
 	}
 }

@@ -96,6 +96,12 @@ public class FingerGestures : MonoBehaviour
 		fingers.Clear();
 	}
 
+	// A touch made before this scene's FingerGestures is not one for it, as the event system's Awake does.
+	void Awake()
+	{
+		fingers.Clear();
+	}
+
 	void Update()
 	{
 		List<int> indices = new List<int>(fingers.Keys);

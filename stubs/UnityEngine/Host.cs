@@ -84,6 +84,13 @@ namespace UnityEngine
 			World.Frame(1f / (rate <= 0 ? 30 : rate));
 		}
 
+		// The device's key goes down in the next frame.
+		public static void PressKey(KeyCode key)
+		{
+			Input.keyDown = key;
+			Input.keyDownFrame = World.frame + 1;
+		}
+
 		public static void Run(float seconds)
 		{
 			float end = Time.realtimeSinceStartup + seconds;
@@ -121,6 +128,7 @@ namespace UnityEngine
 			QualitySettings.masterTextureLimit = 0;
 			Input.multiTouchEnabled = true;
 			Input.acceleration = Vector3.zero;
+			Input.keyDownFrame = -1;
 			if (Resetting != null) Resetting();
 		}
 	}

@@ -29,6 +29,13 @@ public class FadeInAndOut : MonoBehaviour
 		isFadingOut = true;
 	}
 
+	// Shown again: a fade-out under way is cancelled and the object fades back in.
+	public void Show()
+	{
+		isFadingOut = false;
+		gameObject.SetActive(true);
+	}
+
 	void Update()
 	{
 		Color col = sprite.color;

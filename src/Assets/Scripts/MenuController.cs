@@ -146,6 +146,7 @@ public class MenuController : MonoBehaviour {
 
     void Update()
     {
+        if (Input.GetKeyDown(KeyCode.Escape)) quitPanel.Show();
         if (actionWaiting != ButtonActions.None)
         {
             waitingToPerformButtonAction -= Time.deltaTime;

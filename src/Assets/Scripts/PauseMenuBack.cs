@@ -104,7 +104,7 @@ public class PauseMenuBack : MonoBehaviour
     {
         Debug.Log ("PauseMenuBack:CloseFromStartButton");
 
-        pauseButton.SetActive(true);
+        pauseButton.GetComponent<FadeInAndOut>().Show();
         backButton.GetComponent<FadeInAndOut>().FadeOutAndDeactivate();
         homeButton.GetComponent<FadeInAndOut>().FadeOutAndDeactivate();
         soundFxButton.GetComponent<FadeInAndOut>().FadeOutAndDeactivate();
@@ -135,7 +135,7 @@ public class PauseMenuBack : MonoBehaviour
     {
         Debug.Log ("PauseMenuBack:Close");
 
-        pauseButton.SetActive(true);
+        pauseButton.GetComponent<FadeInAndOut>().Show();
         backButton.GetComponent<FadeInAndOut>().FadeOutAndDeactivate();
         homeButton.GetComponent<FadeInAndOut>().FadeOutAndDeactivate();
         soundFxButton.GetComponent<FadeInAndOut>().FadeOutAndDeactivate();
