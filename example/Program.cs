@@ -1,5 +1,7 @@
 using System;
 using System.Globalization;
+using System.Text.Json;
+using Parse;
 using UnityEngine;
 
 // The start: does the engine's part. Builds the named scene (default MainScene), prints what the code logs, and runs the
@@ -10,6 +12,7 @@ using UnityEngine;
 //   drag <x1> <y1> <x2> <y2> [seconds]   (default 0.3 s)
 //   hold <x> <y> <seconds>
 //   key <KeyCode name>                   the device's key, e.g. key Escape (the back key)
+//   push <json>                          the Parse server sends a push with this payload, e.g. push {"alert":"Merry Christmas"}
 // A point off the screen is not pressed: an error is printed.
 // Blank lines and lines starting with # are skipped; each command is echoed as "> command".
 public static class Runner
@@ -100,6 +103,20 @@ public static class Runner
 				{
 					Host.PressKey(key);
 					Host.Step();
+					return;
+				}
+				break;
+			case "push":
+				if (words.Length > 1)
+				{
+					try
+					{
+						ParsePush.Receive(command.Substring(4).Trim());
+					}
+					catch (JsonException e)
+					{
+						Host.Print("error: the payload is not a JSON object: " + e.Message);
+					}
 					return;
 				}
 				break;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Reflection;
+using System.IO;
 using System.Threading;
 using Parse;
 using UnityEngine;
@@ -162,24 +162,28 @@ public class GateTests
 	[Fact]
 	public void ParseConfigFillsGateDataAndPushesAreHandled()
 	{
-		Play.Load("Splash");
-		ParseConfig.SetServerValues(new Dictionary<string, object>
+		string config = Path.GetTempFileName(); // the Parse server's config file on this machine
+		File.WriteAllText(config, "{\"AndroidApplicationAd\": \"snow_banner\", \"AndroidApplicationAdURL\": \"https://ads.example/snow\",\n"
+			+ " \"AndroidCrossSaleAd1\": \"stars_banner\", \"AndroidCrossSaleAdURL1\": \"https://store.example/stars\", \"BucketURL\": \"https://bucket.example/\"}");
+		Environment.SetEnvironmentVariable("PARSE_CONFIG", config);
+		try
 		{
-			["AndroidApplicationAd"] = "snow_banner",
-			["AndroidApplicationAdURL"] = "https://ads.example/snow",
-			["AndroidCrossSaleAd1"] = "stars_banner",
-			["AndroidCrossSaleAdURL1"] = "https://store.example/stars",
-			["BucketURL"] = "https://bucket.example/",
-		});
-		Play.Run("wait 0.5");
-		WaitFor("Data is snow_banner https://ads.example/snow");
+			Play.Load("Splash");
+			Play.Run("wait 0.5");
+			WaitFor("Data is snow_banner https://ads.example/snow");
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("PARSE_CONFIG", null);
+			File.Delete(config);
+		}
 		Assert.Equal("stars_banner", Data().crossSaleAds[0]);
 		Assert.Equal("https://store.example/stars", Data().crossSaleAdURLs[0]);
 		Assert.Equal("https://bucket.example/", Data().bucketURL);
 
-		Assert.NotNull(Object.FindObjectOfType<ParseUserRegister>());
-		Assert.NotNull(typeof(ParsePush).GetField("ParsePushNotificationReceived", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
-		ParsePush.Receive("{\"alert\":\"Merry Christmas\"}");
+		Play.Run("push {\"alert\":\"Merry Christmas\",\"badge\":1}");
+		Assert.True(Play.Printed("alert : Merry Christmas"));
+		Assert.True(Play.Printed("Data Received: Custom Data = {\n    alert : Merry Christmas\n    badge : 1\n}\n"));
 		Play.NoErrors();
 
 		Play.Load("ParentGate");

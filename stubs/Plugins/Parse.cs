@@ -1,7 +1,9 @@
-// Stand-in for the Parse SDK: installation, push notifications and remote config, served by a plain local stand-in (values set by the host or a test, never any network).
+// Stand-in for the Parse SDK: installation, push notifications and remote config, served by a plain local stand-in (config values
+// read from the JSON file that the environment variable PARSE_CONFIG names, or set by a test; pushes sent by the host; never any network).
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.Json;
 using System.Threading.Tasks;
 using UnityEngine;
 
@@ -25,9 +27,13 @@ namespace Parse
 	{
 		public string StringPayload { get; private set; }
 
+		// The payload's JSON object, field by field.
+		public System.Collections.IDictionary CustomData { get; private set; }
+
 		internal ParsePushNotificationEventArgs(string payload)
 		{
 			StringPayload = payload;
+			CustomData = JsonSerializer.Deserialize<Dictionary<string, object>>(payload);
 		}
 	}
 
@@ -61,7 +67,7 @@ namespace Parse
 	public class ParseConfig
 	{
 		// The server's config values; null when the server cannot be reached.
-		private static Dictionary<string, object> serverValues = new Dictionary<string, object>();
+		private static Dictionary<string, object> serverValues = FileValues();
 		private static ParseConfig current = new ParseConfig(new Dictionary<string, object>());
 
 		private readonly Dictionary<string, object> values;
@@ -111,10 +117,26 @@ namespace Parse
 			serverValues = values == null ? null : new Dictionary<string, object>(values);
 		}
 
-		// A fresh world: a reachable server with no values, nothing fetched yet.
+		// The values in the JSON file that PARSE_CONFIG names (strings, and arrays of strings as List<string>); none when it is unset.
+		private static Dictionary<string, object> FileValues()
+		{
+			Dictionary<string, object> values = new Dictionary<string, object>();
+			string path = Environment.GetEnvironmentVariable("PARSE_CONFIG");
+			if (string.IsNullOrEmpty(path))
+			{
+				return values;
+			}
+			foreach (KeyValuePair<string, JsonElement> entry in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(path)))
+			{
+				values[entry.Key] = entry.Value.ValueKind == JsonValueKind.Array ? entry.Value.Deserialize<List<string>>() : entry.Value.ToString();
+			}
+			return values;
+		}
+
+		// A fresh world: a reachable server with the file's values, nothing fetched yet.
 		private static void Reset()
 		{
-			serverValues = new Dictionary<string, object>();
+			serverValues = FileValues();
 			current = new ParseConfig(new Dictionary<string, object>());
 		}
 	}
