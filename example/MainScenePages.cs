@@ -167,7 +167,8 @@ public static partial class Scenes
 		return panel;
 	}
 
-	// Santa flying by outside the window, the room's darkness, and the house it is in.
+	// Santa flying by outside the window; and the night over the village at page 5's house (on its window), which lifts once
+	// that house is shown again as the book comes out of it, and comes back on the way back to page 5.
 	static void Page6(SceneLoop_6 loop, GameObject content)
 	{
 		GameObject santa = Kit.Make("FlyBySanta", content, -1500f, 500f);
@@ -175,8 +176,8 @@ public static partial class Scenes
 		loop.flyBySanta = Kit.Add<FlyBySanta>(santa);
 		loop.flyBySanta.speed = 300f;
 		loop.flyBySanta.hohohoSfx = Kit.Group("ho_ho_ho");
-		loop.darknessPanel = DarkPanel("Darkness", content, 0.7f);
-		loop.houseModel = HouseModels[pageHouse[5]];
+		loop.houseModel = HouseModels[pageHouse[4]];
+		loop.darknessPanel = DarkPanel("Darkness", Windows[pageHouse[4]].gameObject, 0.7f);
 		MorePage6(loop, content);
 	}
 

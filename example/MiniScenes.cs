@@ -75,10 +75,10 @@ public static partial class Scenes
 		henHouseCamera.dragMax = 300f;
 
 		Chicken hen = Hen("Hen", house, 300f, -300f);
-		GameObject shadow = Kit.Make("Hen Shadow", house, 300f, -352f);
+		GameObject shadow = Kit.Make("Hen Shadow", hen.gameObject, 0f, -52f);
 		ChickenShadowSimple simple = Kit.Add<ChickenShadowSimple>(shadow);
 		simple.chicken = hen;
-		simple.chickenSprite = hen.gameObject;
+		simple.chickenSprite = hen.animatedThing.skeletonAnimation.gameObject;
 		simple.shadowSprite = Kit.Sprite(shadow, Color.white);
 
 		Chicken brownHen = Hen("Brown Hen", house, 650f, -300f);
@@ -281,12 +281,17 @@ public static partial class Scenes
 		Kit.Add<Rigidbody>(withString.sphereObject);
 		DraggableThing drag = Kit.Add<DraggableThing>(withString.sphereObject);
 		drag.fingerDownMessage = drag.fingerUpMessage = hanging;
-		// The string's knot follows the balloon; its end is held below (the stand-in has no joints to hang more on).
+		// The string's knot follows the balloon; the balloon is hinged on the string's end, which is tied down below it.
 		GameObject knot = Kit.Make("String Knot", hanging, 300f, -25f);
 		Kit.Add<StringJoint>(knot);
 		Kit.Add<FollowBalloon>(knot).balloon = withString.sphereObject;
 		GameObject end = Kit.Make("String End", hanging, 300f, -400f);
 		Kit.Add<StringJoint>(end);
+		HingeJoint onString = Kit.Add<HingeJoint>(withString.sphereObject);
+		onString.connectedBody = Kit.Add<Rigidbody>(end);
+		onString.connectedBody.isKinematic = true;
+		onString.anchor = new Vector3(0f, -500f, 0f);
+		onString.axis = Vector3.forward;
 		GameObject line = Kit.Make("String", hanging, 0f, 0f);
 		Kit.Add<LineRenderer>(line);
 		BalloonString balloonString = Kit.Add<BalloonString>(line);
@@ -304,17 +309,20 @@ public static partial class Scenes
 		reflection.reflectionSkeletonRenderer = reflection.skeletonAnimation;
 	}
 
-	// G10: a hinge that the device's tilt swings (Input.acceleration, set by the host) and the pumpkin sprite on it.
+	// G10: a hinge that the device's tilt swings (Input.acceleration, set by the host's "tilt") and the pumpkin sprite on it.
+	// The hinge is a physics body in metres (1 by 3, hung from its top), which the pumpkin sprite follows in angle only.
 	public static void BuildDangling()
 	{
 		MiniRig();
 		GameObject hinge = Kit.Make("Pumpkin Hinge", null, 0f, 300f);
-		Kit.Box(hinge, 100f, 300f);
-		Rigidbody body = Kit.Add<Rigidbody>(hinge);
-		body.useGravity = false; // its hinge joint holds it up (the stand-in has no joints)
+		Kit.Box(hinge, 1f, 3f);
+		Kit.Add<Rigidbody>(hinge);
+		HingeJoint joint = Kit.Add<HingeJoint>(hinge);
+		joint.anchor = new Vector3(0f, 1.5f, 0f);
+		joint.axis = Vector3.forward;
 		DangleHinge dangle = Kit.Add<DangleHinge>(hinge);
-		dangle.forcePosition = Kit.Make("Force Point", hinge, 0f, -150f).transform;
-		dangle.forceMultiplier = 20f;
+		dangle.forcePosition = Kit.Make("Force Point", hinge, 0f, -1.5f).transform;
+		dangle.forceMultiplier = 5f;
 		dangle.swingMultiplier = 1f;
 		GameObject pumpkin = Kit.Make("Pumpkin", null, 0f, 150f);
 		Kit.Sprite(pumpkin, Color.white);

@@ -11,6 +11,7 @@ using UnityEngine;
 //   tap <object name>                    at the screen point of that object's collider
 //   drag <x1> <y1> <x2> <y2> [seconds]   (default 0.3 s)
 //   hold <x> <y> <seconds>
+//   tilt <x> <y> <z>                     the device's tilt (Input.acceleration)
 //   key <KeyCode name>                   the device's key, e.g. key Escape (the back key)
 //   push <json>                          the Parse server sends a push with this payload, e.g. push {"alert":"Merry Christmas"}
 // A point off the screen is not pressed: an error is printed.
@@ -117,6 +118,13 @@ public static class Runner
 					{
 						Host.Print("error: the payload is not a JSON object: " + e.Message);
 					}
+					return;
+				}
+				break;
+			case "tilt":
+				if (allNumbers && numbers.Length == 3)
+				{
+					Input.acceleration = new Vector3(numbers[0], numbers[1], numbers[2]);
 					return;
 				}
 				break;

@@ -28,15 +28,19 @@ public class MiniSceneTests
 		Assert.Equal("hen flap and cluck", Anim("Hen"));
 		Assert.Equal(Chicken.ChickenState.Falling, hen.state);
 		Assert.Equal(new Vector3(76f, 132f, 0f), hen.transform.localPosition); // where the finger let go
-		Assert.True(shadow.shadowSprite.color.a < 0.5f); // high up: a faint, small shadow
+		Assert.True(shadow.shadowSprite.color.a < 0.5f); // high up: a faint, small shadow on the floor below it
 		Assert.True(shadow.transform.localScale.x < 0.5f);
+		Assert.Equal(new Vector3(76f, -352f, 0f), shadow.transform.position);
 
 		Play.Run("wait 3");
 		Assert.True(Play.Printed("sound play ChickenLanding"));
 		Assert.Equal(Chicken.ChickenState.OnGround, hen.state);
 		Assert.InRange(hen.transform.localPosition.y, -320f, -280f);
-		Assert.InRange(hen.transform.localPosition.x, 76f - 150f, 76f + 150f); // wanders about where it landed
 		Assert.Equal(1f, shadow.shadowSprite.color.a);
+		Play.Run("wait 3");
+		Assert.InRange(hen.transform.localPosition.x, 76f - 150f, 76f + 150f); // wanders about where it landed
+		Assert.NotEqual(76f, hen.transform.localPosition.x);
+		Assert.Equal(hen.transform.position.x, shadow.transform.position.x); // its shadow under it
 
 		// The brown hen's shadow is a bone of its skeleton, lowered as the hen is lifted.
 		Spine.Bone bone = GameObject.Find("Brown Hen").GetComponentInChildren<SkeletonAnimation>().skeleton.FindBone("shadow");
@@ -271,16 +275,17 @@ public class MiniSceneTests
 		Play.Run("wait 0.5");
 		Assert.NotEqual(new Vector3(-600f, 200f, 0f), balloon.transform.position);
 
+		// floating up on its 500 long string, tied at (300, -400): held there, straight above the tie
 		Transform sphere = GameObject.Find("Balloon Sphere").transform;
 		Transform knot = GameObject.Find("String Knot").transform;
-		Assert.True(sphere.position.y > 100f); // floating up
+		Play.Run("wait 4.5");
+		Assert.Equal(new Vector3(300f, 100f, 0f), sphere.position);
 		Assert.Equal(sphere.position, knot.position);
-		Vector3 at = sphere.position;
-		Play.Run("drag " + (at.x + 1024f) + " " + (at.y + 768f) + " 1024 468 0.5");
-		Assert.Equal(new Vector3(0f, -300f, 0f), sphere.localPosition); // held where the finger let go
-		float y = sphere.position.y;
-		Play.Run("wait 1");
-		Assert.True(sphere.position.y > y);
+		Play.Run("drag 1324 868 924 668 0.5"); // pulled aside to (-100, -100), on the string's reach
+		Assert.InRange(sphere.position.x, -101f, -99f);
+		Play.Run("wait 2"); // let go, it swings back up on its string
+		Assert.True(sphere.position.y > -80f && sphere.position.x > -80f);
+		Assert.InRange((sphere.position - new Vector3(300f, -400f, 0f)).magnitude, 499f, 501f);
 		Assert.Equal(sphere.position, knot.position);
 
 		Play.Run("tap Evdavio");
@@ -295,17 +300,26 @@ public class MiniSceneTests
 		Play.Load("Dangling");
 		Transform hinge = GameObject.Find("Pumpkin Hinge").transform;
 		Transform pumpkin = GameObject.Find("Pumpkin").transform;
-		Play.Run("wait 1"); // held level: still
+		Play.Run("wait 1"); // held level: hangs still
 		Assert.Equal(0f, hinge.localEulerAngles.z);
 		Assert.Equal(180f, pumpkin.localEulerAngles.z);
-		Input.acceleration = new Vector3(0.5f, 0f, 0f);
-		Play.Run("wait 1");
+		Play.Run("tilt 0.8 -0.6 0", "wait 1");
 		float z = hinge.localEulerAngles.z;
-		Assert.InRange(z, 1f, 90f);
+		Assert.InRange(z, 10f, 90f);
 		Assert.InRange(pumpkin.localEulerAngles.z, 180f + z - 0.5f, 180f + z + 0.5f);
-		Input.acceleration = new Vector3(-1f, 0f, 0f);
-		Play.Run("wait 3");
-		Assert.InRange(hinge.localEulerAngles.z, 270f, 359f); // swung back the other way
+
+		// level again: it swings back down through hanging straight, about its pivot
+		Play.Run("tilt 0 0 0");
+		float least = 360f;
+		for (int i = 0; i < 30; i++)
+		{
+			Play.Run("wait 0.1");
+			float swing = Mathf.Min(hinge.localEulerAngles.z, 360f - hinge.localEulerAngles.z);
+			Assert.True(swing < 90f);
+			least = Mathf.Min(least, swing);
+			Assert.InRange((hinge.TransformPoint(new Vector3(0f, 1.5f, 0f)) - new Vector3(0f, 301.5f, 0f)).magnitude, 0f, 0.1f);
+		}
+		Assert.True(least < 5f);
 		Play.NoErrors();
 	}
 }

@@ -54,7 +54,17 @@ public class PagesSixToTenTests
 	{
 		ToPage(5);
 		SceneLoop_6 loop = Scenes.Loop<SceneLoop_6>(5);
-		Play.Run("drag 1600 700 300 700", "wait 1.7");
+		tk2dSprite darkness = loop.darknessPanel.GetComponent<tk2dSprite>();
+		HenHouseModel house = Scenes.HouseModels[2]; // page 5's, which the book zooms out of
+		Play.Run("drag 1600 700 300 700");
+		Assert.True(house.fadeVal < 1f);
+		StepUntil(() => house.fadeVal >= 1f, 1f);
+		Host.Step();
+		Assert.InRange(darkness.color.a, 0.65f, 0.7f); // the night, seen by the book's camera as it comes out
+		Assert.InRange(Kit.ScreenPointOf("Darkness").Value.x, 0f, 2048f);
+		Play.Run("wait 0.5");
+		Assert.InRange(darkness.color.a, 0.2f, 0.5f); // lifting
+		Play.Run("wait 0.9");
 		Assert.False(Play.Printed("sound play ho_ho_ho"));
 		Play.Run("wait 0.5");
 		Assert.Equal(1, Play.Count("sound play ho_ho_ho"));
@@ -91,6 +101,8 @@ public class PagesSixToTenTests
 		Play.Run("drag 300 700 1600 700", "wait 1.5");
 		Assert.Equal(SceneController.SceneType.Scene5_, Scenes.SceneController.currentScene);
 		Assert.Equal(0.7f, loop.darknessPanel.GetComponent<tk2dSprite>().color.a, 3);
+		Play.Run("wait 1.5"); // seen again as the book goes into page 5's house
+		Assert.InRange(Kit.ScreenPointOf("Darkness").Value.x, 0f, 2048f);
 		Play.NoErrors();
 	}
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Rigidbody and ForceMode (moved by velocity in the fixed step; no contacts).
+// Stand-in for the Unity engine: Rigidbody and ForceMode (moved by velocity in the fixed step, held by its hinge joint; no contacts).
 namespace UnityEngine
 {
 	public class Rigidbody : Component
@@ -9,7 +9,7 @@ namespace UnityEngine
 		public Vector3 angularVelocity;
 		public bool isKinematic;
 		public bool useGravity = true;
-		const float mass = 1f;
+		internal const float mass = 1f;
 
 		Vector3 force;
 		Vector3 torque;
@@ -37,7 +37,7 @@ namespace UnityEngine
 		}
 
 		// Moments of inertia of a solid box of the collider's world size (a unit box without a collider).
-		Vector3 Inertia()
+		internal Vector3 Inertia()
 		{
 			BoxCollider box = GetComponent<BoxCollider>();
 			Vector3 s = box != null ? Vector3.Scale(box.size, transform.lossyScale) : Vector3.one;
@@ -63,6 +63,8 @@ namespace UnityEngine
 			force = Vector3.zero;
 			torque = Vector3.zero;
 			angularVelocity *= 1f - Mathf.Clamp01(AngularDrag * dt);
+			HingeJoint joint = GetComponent<HingeJoint>();
+			if (joint != null) joint.Hold(this);
 			transform.position += velocity * dt;
 			float speed = angularVelocity.magnitude;
 			if (speed > 0f)
