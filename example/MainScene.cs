@@ -497,7 +497,8 @@ public static partial class Scenes
 	{
 		Button_GoToScreen button = Kit.Button<Button_GoToScreen>(name, screen, x, y, 200000f, 200000f);
 		button.screenId = id;
-		Kit.Add<PulseTween>(button.gameObject).appearOnScreenId = (int)id + 1;
+		// keyed to the screen the button is on: its index among the menu's screens, as a ScreenId is
+		Kit.Add<PulseTween>(button.gameObject).appearOnScreenId = System.Array.IndexOf(MenuController.GetComponentsInChildren<MenuScreen>(true), screen.GetComponent<MenuScreen>());
 	}
 
 	// The panel shown in the game: the pause button, and the pause menu it opens (back, home, sound on/off).

@@ -210,8 +210,9 @@ public static partial class Scenes
 		forest.crashSpeed = 100f;
 		forest.scaleNormal = 1f;
 		forest.scaleBig = 1.6f;
-		forest.bigOneGapMin = 1500f;
-		forest.bigOneGapMax = 3000f;
+		// the first big tree reaches the sleigh after the camera has come out to the village
+		forest.bigOneGapMin = 3000f;
+		forest.bigOneGapMax = 4500f;
 		forest.snowFields = SnowFields;
 
 		GameObject sleighGo = Kit.Make("Sleigh", content, -300f, 100f);

@@ -90,9 +90,9 @@ public class Snowflake : MonoBehaviour {
 		else if (desiredAlpha > c.a)
 		{
 			c.a += fadeSpeed * Time.deltaTime;
-			if (c.a > 255.0f)
+			if (c.a > 1.0f)
 			{
-				c.a = 255.0f;
+				c.a = 1.0f;
 			}
 			if (isSprite)
 			{

@@ -197,6 +197,20 @@ public class PagesOneToFiveTests
 		Play.Run("wait 4");
 		Assert.Equal(baubles[1].floorLevel, baubles[1].transform.localPosition.y, 0);
 
+		// a second finger takes a bauble from the first: the first, still moving, no longer drags it
+		Vector2 third = Kit.ScreenPoint(cam, baubles[2].transform.position);
+		FingerGestures.Press(1, third);
+		Play.Run("wait 0.1");
+		FingerGestures.Press(0, third);
+		Play.Run("wait 0.1");
+		FingerGestures.MoveTo(0, third + new Vector2(200f, 0f));
+		FingerGestures.MoveTo(1, third + new Vector2(-200f, 0f));
+		Play.Run("wait 0.1");
+		Assert.Equal(third.x + 200f, Kit.ScreenPoint(cam, baubles[2].transform.position).x, 0);
+		FingerGestures.Release(1);
+		FingerGestures.Release(0);
+		Play.Run("wait 1");
+
 		string[] before = baubles.Select(b => b.sprite.CurrentSprite.name).ToArray();
 		Play.Run("tap ChristmasTree", "wait 1.2");
 		Assert.True(Play.Count("sound play SFX_Sparkle_sound") >= 2);

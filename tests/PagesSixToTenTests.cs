@@ -209,6 +209,18 @@ public class PagesSixToTenTests
 		Assert.Equal(0f, track.myAnimation.state.GetCurrent(0).timeScale);
 		Assert.Equal(SceneController.SceneType.Scene10_, Scenes.SceneController.currentScene);
 
+		// paused while the track is held: letting go resumes, and the track slows and stops
+		FingerGestures.Press(0, At("RacingTrack"));
+		Play.Run("wait 0.5");
+		FingerGestures.Press(1, At("Pause"));
+		FingerGestures.Release(1);
+		Play.Run("wait 0.5");
+		Assert.True(Scenes.MainLoop.isPaused);
+		FingerGestures.Release(0);
+		Play.Run("wait 1.5");
+		Assert.False(Scenes.MainLoop.isPaused);
+		Assert.Equal(0f, track.myAnimation.state.GetCurrent(0).timeScale);
+
 		SkeletonAnimation horn = Named<PartyHorn>(9, "PartyHorn").GetComponentInChildren<SkeletonAnimation>();
 		FingerGestures.Press(0, At("PartyHorn"));
 		Play.Run("wait 0.5");

@@ -379,7 +379,8 @@ public class StorybookTests
 		Play.Load("MainScene");
 		Play.Run("wait 0.1");
 		Transform moreApps = GameObject.Find("More Apps").transform;
-		Assert.Equal(0f, moreApps.localScale.x);
+		Assert.NotEqual(1f, moreApps.localScale.x);
+		Assert.Equal(GameObject.Find("Start").transform.localScale.x, moreApps.localScale.x); // pulses with the rest of its screen
 		Play.Run("wait 2");
 		ConfigRead();
 		Assert.Equal(1f, moreApps.localScale.x);

@@ -123,6 +123,9 @@ public class SceneController : MonoBehaviour {
 
 	private void DeactivateInteriorScene(int sceneId){
 	
+		if (scenes[sceneId].GetComponent<SceneLoopDaddy>() == null){
+			return;
+		}
 		InteriorScene interiorScene = scenes[sceneId].GetComponent<SceneLoopDaddy>().interiorScene;
 	
 		if (interiorScene != null){
@@ -133,6 +136,9 @@ public class SceneController : MonoBehaviour {
 
 	private void ActivateInteriorScene(int sceneId){
 		
+		if (scenes[sceneId].GetComponent<SceneLoopDaddy>() == null){
+			return;
+		}
 		InteriorScene interiorScene = scenes[sceneId].GetComponent<SceneLoopDaddy>().interiorScene;
 
 		if (interiorScene != null){
@@ -223,7 +229,7 @@ public class SceneController : MonoBehaviour {
 
 	private void SceneIsInPosition(){
 
-		if ((int)currentScene >= 0){
+		if ((int)currentScene >= 0 && GetCurrentScene() != null){
 			((SceneLoopDaddy)GetCurrentScene()).SceneIsInPosition();
 		}
 	}

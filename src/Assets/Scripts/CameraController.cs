@@ -698,7 +698,6 @@ public class CameraController : MonoBehaviour {
 
 				case CameraState.kZoomingOut: {
 
-						UpdateXSlide (ref pos);
 						UpdateZoomingOut (ref pos);
 
 						break;

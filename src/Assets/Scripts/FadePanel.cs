@@ -29,9 +29,16 @@ public class FadePanel : MonoBehaviour
 		if(!startColourSet)
 		{
 			startColourSet = true;
-			startColour = gameObject.GetComponent<tk2dSprite>().color;			
+			startColour = spriteType == SpriteType.tk2d ? gameObject.GetComponent<tk2dSprite>().color : gameObject.GetComponent<UISprite>().color;
 		}
-		gameObject.GetComponent<tk2dSprite>().color = new Color(startColour.r,startColour.g,startColour.b,startColour.a);	
+		if(spriteType == SpriteType.tk2d)
+		{
+			gameObject.GetComponent<tk2dSprite>().color = new Color(startColour.r,startColour.g,startColour.b,startColour.a);
+		}
+		else
+		{
+			gameObject.GetComponent<UISprite>().color = new Color(startColour.r,startColour.g,startColour.b,startColour.a);
+		}
 	}
 		
 	public void HideImmediate() 
@@ -39,9 +46,16 @@ public class FadePanel : MonoBehaviour
 		if(!startColourSet)
 		{
 			startColourSet = true;
-			startColour = gameObject.GetComponent<tk2dSprite>().color;			
+			startColour = spriteType == SpriteType.tk2d ? gameObject.GetComponent<tk2dSprite>().color : gameObject.GetComponent<UISprite>().color;
 		}
-		gameObject.GetComponent<tk2dSprite>().color = new Color(startColour.r,startColour.g,startColour.b,0);	
+		if(spriteType == SpriteType.tk2d)
+		{
+			gameObject.GetComponent<tk2dSprite>().color = new Color(startColour.r,startColour.g,startColour.b,0);
+		}
+		else
+		{
+			gameObject.GetComponent<UISprite>().color = new Color(startColour.r,startColour.g,startColour.b,0);
+		}
 	}
 
 	public void Show() 
@@ -108,7 +122,7 @@ public class FadePanel : MonoBehaviour
 		if(!startColourSet)
 		{
 			startColourSet = true;
-			startColour = gameObject.GetComponent<tk2dSprite>().color;			
+			startColour = spriteType == SpriteType.tk2d ? gameObject.GetComponent<tk2dSprite>().color : gameObject.GetComponent<UISprite>().color;
 		}
 		finishedFading = false;
 		TweenParms parms = new TweenParms();

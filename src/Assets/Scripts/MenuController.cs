@@ -66,12 +66,12 @@ public class MenuController : MonoBehaviour {
 
     public bool EnterGame()
     {
-        audioController.EndMenuMusic();
-        
         if (actionWaiting != ButtonActions.None)
         {
             return false;
         }
+
+        audioController.EndMenuMusic();
 
         waitingToPerformButtonAction = waitingToPerformButtonActionDefaultTime;
         actionWaiting = ButtonActions.GoToGame;

@@ -219,6 +219,7 @@ public class TouchHandler : MonoBehaviour
 			}
 			fingerInfo.interactionState = InteractionState.kDraggingBackground;
 			StopFingersDraggingBackground(e.Finger.Index);
+			ResetOffsets();
 		}
 	}
 	
@@ -235,6 +236,7 @@ public class TouchHandler : MonoBehaviour
 					Debug.Log("Finger " + i +  " STOPPED from rubbing - " + rArea.name);
 				}
 				fingerInformation[i].interactionState = InteractionState.kNone;
+				fingerInformation[i].rubbingArea = null;
 			}
 		}
 	}
@@ -250,6 +252,7 @@ public class TouchHandler : MonoBehaviour
 					Debug.Log("Finger " + i +  " STOPPED from dragging text - " + thing.name);
 				}
 				fingerInformation[i].interactionState = InteractionState.kNone;
+				fingerInformation[i].dragggingText = null;
 			}
 		}
 	}
@@ -265,6 +268,7 @@ public class TouchHandler : MonoBehaviour
 					Debug.Log("Finger " + i +  " STOPPED from dragging thing - " + thing.name);
 				}
 				fingerInformation[i].interactionState = InteractionState.kNone;
+				fingerInformation[i].draggingItem = null;
 			}
 		}
 	}
@@ -297,6 +301,15 @@ public class TouchHandler : MonoBehaviour
 		float timediff = timeOfOffset[index0] - timeOfOffset[index1];
 		float speed2 = xoffDiff / timediff;
 		return speed2;
+	}
+
+	// the drag starts here: its first samples are at no offset now
+	void ResetOffsets()
+	{
+		for(int i = 0; i < numOffsetsToKeep; i++)
+		{
+			AddOffset(Vector2.zero);
+		}
 	}
 
 	void AddOffset(Vector2 offset)
@@ -383,6 +396,7 @@ public class TouchHandler : MonoBehaviour
 					fingerInfo.fingerDownPosition = Gardadex_Utils.ConvertFingerPositionToGuiPosition(e.Position);
 					fingerInfo.interactionState = InteractionState.kDraggingBackground;
 					StopFingersDraggingBackground(e.Finger.Index);
+					ResetOffsets();
 				}
 			}
 		}
@@ -423,11 +437,8 @@ public class TouchHandler : MonoBehaviour
 					mainLoop.ScreenTapNotOnGui();
 				}
 			}
-			fingerInfo.interactionState = InteractionState.kNone;
-			return;
 		}
-
-		if(!fingerInfo.hasMovedOutOfTapRadius )
+		else if(!fingerInfo.hasMovedOutOfTapRadius )
 		{
 			Ray guiRay;
 			Camera suzyCam = sceneController.GetCurrentSceneCamera().gameObject.GetComponent<Camera>();

@@ -870,7 +870,7 @@ public class Character : MonoBehaviour
 			}
 			else if (sceneProgress == 3)
 			{
-				if (skeletonAnimation.state.GetCurrent (0).animation.Name != "sc9_squeeze")
+				if (skeletonAnimation.state.GetCurrent (0) == null || skeletonAnimation.state.GetCurrent (0).animation.Name != "sc9_squeeze")
 				{
 					SetAnimationLooping(false);
 

@@ -46,7 +46,7 @@ public class GlowingLights : MonoBehaviour
 	{
 		foreach (GlowingLight glowingLight in lights)
 		{
-			glowingLight.isActive = false;
+			glowingLight.TurnOff();
 		}
 	}
 }
