@@ -60,7 +60,7 @@ public class GateTests
 	public void SplashGoesOnToTheStorybook()
 	{
 		Play.Load("Splash");
-		Play.Run("wait 0.5");
+		Play.Run("wait 2.5");
 		Assert.True(Play.Printed("Splash: Start"));
 		Assert.Equal("MainScene", Host.CurrentScene);
 		Assert.NotNull(Object.FindObjectOfType<MainLoop>());
@@ -85,6 +85,13 @@ public class GateTests
 
 		Play.Load("Ident");
 		Play.Run("wait 0.2", "tap Skip", "wait 0.1");
+		Assert.True(Play.Printed("Ident: OnUserSkip"));
+		Assert.Equal("MainScene", Host.CurrentScene);
+		Assert.Equal(1, Play.Count("scene load MainScene"));
+		Play.NoErrors();
+
+		Play.Load("Ident"); // skipped as the three seconds run out: one load
+		Play.Run("wait 2.93", "tap Skip", "wait 0.5");
 		Assert.True(Play.Printed("Ident: OnUserSkip"));
 		Assert.Equal("MainScene", Host.CurrentScene);
 		Assert.Equal(1, Play.Count("scene load MainScene"));
@@ -169,7 +176,7 @@ public class GateTests
 		try
 		{
 			Play.Load("Splash");
-			Play.Run("wait 0.5");
+			Play.Run("wait 2.5");
 			WaitFor("Data is snow_banner https://ads.example/snow");
 		}
 		finally

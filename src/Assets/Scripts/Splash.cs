@@ -12,6 +12,10 @@ public class Splash : MonoBehaviour
 	void Update()
 	{
 	    Debug.Log("Splash: Update");
-	    Application.LoadLevel("MainScene");
+	    pauseIntro -= Time.deltaTime;
+	    if (pauseIntro <= 0)
+	    {
+	        Application.LoadLevel("MainScene");
+	    }
 	}
 }

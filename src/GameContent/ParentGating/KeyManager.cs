@@ -180,7 +180,7 @@ public class KeyManager : MonoBehaviour
 		bool lookAgain = false;
 		do
 		{
-			num = Random.Range(1,MAX_KEY_NUMBERS);
+			num = Random.Range(1,MAX_KEY_NUMBERS+1);
 			lookAgain = false;
 			if(displayedKeys.ContainsKey(num))
 			{ lookAgain = true; }
@@ -205,7 +205,7 @@ public class KeyManager : MonoBehaviour
 		{
 			do
 			{
-				key = Random.Range(1,MAX_KEY_NUMBERS);
+				key = Random.Range(1,MAX_KEY_NUMBERS+1);
 				lookAgain = false;
 				if(questionKeys.Contains(key))
 				{ lookAgain = true; }

@@ -13,7 +13,8 @@ public class ParentGate : MonoBehaviour
 	{
 		KeyManager keyManager = GetComponentInChildren<KeyManager>(); 
 
-		gateData = GameObject.Find ("ParentGateData").GetComponent<GateData>();
+		GameObject gateDataObject = GameObject.Find ("ParentGateData");
+		gateData = gateDataObject ? gateDataObject.GetComponent<GateData>() : null;
 
 		if(gateData)
 		{

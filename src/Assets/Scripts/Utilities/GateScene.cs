@@ -163,6 +163,7 @@ public class GateData : MonoBehaviour
                                             {
                                                 Debug.Log("Failed to retrieve config");
                                                 config = ParseConfig.CurrentConfig;
+                                                ProcessParseConfig();
                                             }
                                             else
                                             {

@@ -54,6 +54,10 @@ public class Ident : MonoBehaviour
 
         redTexture.SetActive(false);
 
-        StartCoroutine(LoadNextLevel());
+        if (pauseIntro > 0)
+        {
+            pauseIntro = 0;
+            StartCoroutine(LoadNextLevel());
+        }
     }
 }
