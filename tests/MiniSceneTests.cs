@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -255,12 +256,25 @@ public class MiniSceneTests
 		Assert.True(waited);
 		Assert.Equal(Flower.State.PassingBy, flower.state); // back, from the far side, with a new flower
 		Assert.False(flower.isSquashed);
-		Assert.Contains(flower.flowerSprite.GetComponent<tk2dSprite>().CurrentSprite.name, new[] { "daisy", "tulip" });
+		Assert.Contains(flower.flowerSprite.GetComponent<tk2dSprite>().CurrentSprite.name, flower.flowerSpriteName);
 		Assert.InRange(flower.flowerSprite.transform.localPosition.y, 300f, 400f);
 		float z = flower.transform.localEulerAngles.z;
 		Assert.InRange(z, 30f, 40f);
 		Play.Run("wait 0.5");
 		Assert.InRange(flower.transform.localEulerAngles.z, z - 21f, z - 19f); // sweeping on at rotSpeed
+
+		flowers[0].flowerToJump = true; // a jump flower: from its own list
+		HashSet<string> seen = new HashSet<string>();
+		for (int i = 0; i < 60; i++)
+		{
+			Play.Run("wait 1");
+			foreach (Flower each in flowers)
+			{
+				seen.Add(each.flowerSprite.GetComponent<tk2dSprite>().CurrentSprite.name);
+			}
+		}
+		Assert.Contains("rose", seen); // the last name of each list comes up too
+		Assert.Contains("bluebell", seen);
 		Play.NoErrors();
 	}
 

@@ -58,7 +58,7 @@ namespace Holoville.HOTween
 			public object to;
 		}
 
-		readonly object target;
+		internal readonly object target;
 		readonly float duration;
 		readonly float delay;
 		readonly EaseType easeType;
@@ -164,6 +164,12 @@ namespace Holoville.HOTween
 			Tweener tweener = new Tweener(p_target, p_duration, p_parms);
 			tweens.Add(tweener);
 			return tweener;
+		}
+
+		// Stops the target's tweens where they are, without their completion callbacks.
+		public static void Kill(object p_target)
+		{
+			tweens.RemoveAll(tweener => tweener.target == p_target);
 		}
 
 		// Called by the driver once a frame.

@@ -71,6 +71,7 @@ public class Chick : MonoBehaviour
 
 		state = startState;
 
+		HOTween.Kill(transform);
 		transform.position = startPosition;
 
 		skeletonAnimation.AnimationName = animIdleNoShadow;
@@ -160,7 +161,7 @@ public class Chick : MonoBehaviour
 			pos.y += jumpVelocity;
 			jumpVelocity -= gravity;
 			
-			if (pos.y <= stairs[ nextStair ].transform.position.y)
+			if (transform.parent.TransformPoint(pos).y <= stairs[ nextStair ].transform.position.y)
 			{
 				int maxStair = 4;
 

@@ -42,8 +42,11 @@ public class Chicken : MonoBehaviour
 
 	public void ResetAtStartOfScene()
 	{
+		HOTween.Kill(transform);
 		transform.localPosition = startPosition;
 		dropPoint = startPosition;
+		state = ChickenState.OnGround;
+		isFalling = false;
 	}
 
 	void Start()
@@ -195,8 +198,9 @@ public class Chicken : MonoBehaviour
 		
 		animatedThing.PlayAnimationOnceAndReturnToIdleAnim( "hen flap and cluck" );
 		MasterAudio.PlaySoundAndForget("Chicken Cluck Individual 2" );
+			HOTween.Kill(transform);
 		
-			lastYpositionOnGround = startPosition.y;
+			lastYpositionOnGround = transform.parent.TransformPoint(startPosition).y;
 		
 			state = ChickenState.BeingDragged;
 

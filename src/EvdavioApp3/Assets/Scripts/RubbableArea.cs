@@ -66,6 +66,7 @@ public class RubbableArea : MonoBehaviour
 		{
 			who.SetIdleAnimation(who.characterInformation.animIdleLookLeft);
 			who.ExcitedJump();
+			hasDoneJump = true;
 		}
 		rubMeter = 0;
 	}

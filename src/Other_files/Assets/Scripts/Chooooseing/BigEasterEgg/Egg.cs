@@ -45,7 +45,7 @@ public class Egg : MonoBehaviour
 	public void PlayAnimAtStart (float delay)
 	{
 		skeletonAnimation.state.SetAnimation(0, eggAnims[0], true);
-		skeletonAnimation.timeScale = 0;
+		skeletonAnimation.timeScale = delay > 0 ? 0 : 1;
 		timeTilStartAnim = delay;
 	}
 	

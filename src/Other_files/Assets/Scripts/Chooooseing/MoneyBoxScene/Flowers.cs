@@ -41,11 +41,11 @@ public class Flower : MonoBehaviour
 	//----------------------------------------------------
 	void SetRandomSprite ()
 	{
-		int spriteId = Random.Range(0, flowerSpriteName.Length - 1);
+		int spriteId = Random.Range(0, flowerSpriteName.Length);
 		
 		if(flowerToJump)
 		{
-			spriteId =  Random.Range(0, jumpFlowerSpriteName.Length - 1);
+			spriteId =  Random.Range(0, jumpFlowerSpriteName.Length);
 			flowerSprite.GetComponent<tk2dSprite>().SetSprite(jumpFlowerSpriteName[spriteId]);
 			flowerSprite.GetComponent<tk2dSprite>().SortingOrder = 1;
 		}
