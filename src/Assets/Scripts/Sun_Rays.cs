@@ -32,7 +32,7 @@ public class SunRays : MonoBehaviour {
 	void Update () {
         sineWavePosition += sineWaveSpeed * Time.deltaTime;
         if (sineWavePosition > Mathf.PI * 2) {
-            sineWavePosition -= (float)Mathf.PI * 2;
+            sineWavePosition -= Mathf.PI * 2;
         }
 
         float range = rays[0].GetComponent<SunRay>().maxPosY - rays[0].GetComponent<SunRay>().minPosY;

@@ -29,9 +29,9 @@ public class UIController : MonoBehaviour {
         wordPanel[0] = wordsPanel;
         for (int i = 1; i < numScenes; ++i)
         {
-            GameObject createdPanel = (GameObject)NGUITools.AddChild(wordsPanelParent, wordsPanel);
+            GameObject createdPanel = NGUITools.AddChild(wordsPanelParent, wordsPanel);
 
-            float xValue = Globals.g_distanceBetweenScenes * (float)i;
+            float xValue = Globals.g_distanceBetweenScenes * i;
 
             xValue = sceneController.GetScene(i).transform.localPosition.x;
 
