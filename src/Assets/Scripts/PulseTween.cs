@@ -50,8 +50,7 @@ public class PulseTween : MonoBehaviour
     void OnEnable()
     {
         transform.localScale = new Vector3(0, 0, 0);
-        float time = 0.2f * (float)appearOnScreenId;
-        showTimer = time;
+        showTimer = 0.2f * appearOnScreenId;
         tweenTimer = 0;
 
         if (showTimer == 0)

@@ -299,8 +299,7 @@ public class TouchHandler : MonoBehaviour
 
 		float xoffDiff = xOffsetOverFrames[index0] - xOffsetOverFrames[index1];
 		float timediff = timeOfOffset[index0] - timeOfOffset[index1];
-		float speed2 = xoffDiff / timediff;
-		return speed2;
+		return xoffDiff / timediff;
 	}
 
 	// the drag starts here: its first samples are at no offset now
