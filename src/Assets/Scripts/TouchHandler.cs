@@ -95,10 +95,10 @@ public class TouchHandler : MonoBehaviour
 
 		fingerInfo.hasMovedOutOfTapRadius = false;
 		
-		Ray guiRay;
-		Camera suzyCam = sceneController.GetCurrentSceneCamera().gameObject.GetComponent<Camera>();
-		guiRay = suzyCam.ScreenPointToRay(e.Position);
-		Debug.DrawRay (guiRay.origin, guiRay.direction * 20, Color.green, 20);
+		Ray sceneRay;
+		Camera sceneCam = sceneController.GetCurrentSceneCamera().gameObject.GetComponent<Camera>();
+		sceneRay = sceneCam.ScreenPointToRay(e.Position);
+		Debug.DrawRay (sceneRay.origin, sceneRay.direction * 20, Color.green, 20);
 		fingerInfo.fingerDownPosition = Gardadex_Utils.ConvertFingerPositionToGuiPosition(e.Position);
 		lastTapPosition = fingerInfo.fingerDownPosition;
 
@@ -156,7 +156,7 @@ public class TouchHandler : MonoBehaviour
 		
    		RaycastHit[] hits;
 		
-   		hits = Physics.RaycastAll(guiRay);
+   		hits = Physics.RaycastAll(sceneRay);
 		
 		DisableScreenSlide mustGetToUnlockScreenSlide = null;
 
@@ -439,14 +439,14 @@ public class TouchHandler : MonoBehaviour
 		}
 		else if(!fingerInfo.hasMovedOutOfTapRadius )
 		{
-			Ray guiRay;
-			Camera suzyCam = sceneController.GetCurrentSceneCamera().gameObject.GetComponent<Camera>();
-			guiRay = suzyCam.ScreenPointToRay(e.Position);
-			Debug.DrawRay (guiRay.origin, guiRay.direction * 200, Color.red, 20);
+			Ray sceneRay;
+			Camera sceneCam = sceneController.GetCurrentSceneCamera().gameObject.GetComponent<Camera>();
+			sceneRay = sceneCam.ScreenPointToRay(e.Position);
+			Debug.DrawRay (sceneRay.origin, sceneRay.direction * 200, Color.red, 20);
 
    			RaycastHit[] hits;
 
-			hits = Physics.RaycastAll(guiRay);
+			hits = Physics.RaycastAll(sceneRay);
 
 
 			int priorityOfBest = -10000;
@@ -485,8 +485,8 @@ public class TouchHandler : MonoBehaviour
 			
 			if(fingerInfo.interactionState != TouchHandler.InteractionState.kInteractingWithGame)
 			{
-				guiRay = skyCamera.ScreenPointToRay(e.Position);
-   				hits = Physics.RaycastAll(guiRay);
+				sceneRay = skyCamera.ScreenPointToRay(e.Position);
+   				hits = Physics.RaycastAll(sceneRay);
 				for(int i = 0; i < hits.Length; i++)
 				{
 					if(logOn)
