@@ -230,7 +230,7 @@ public class SceneController : MonoBehaviour {
 	private void SceneIsInPosition(){
 
 		if ((int)currentScene >= 0 && GetCurrentScene() != null){
-			((SceneLoopDaddy)GetCurrentScene()).SceneIsInPosition();
+			GetCurrentScene().SceneIsInPosition();
 		}
 	}
 

@@ -508,9 +508,7 @@ public class Character : MonoBehaviour
 
 		SetAnimationLooping (true);
 		
-		bool jumped = PlayAnimationOnceAndReturnToIdleAnim_New (characterInformation.animJump);
-
-		return jumped;
+		return PlayAnimationOnceAndReturnToIdleAnim_New (characterInformation.animJump);
 	}
 
 	public void PlayDanceAnim()

@@ -527,8 +527,7 @@ public class MainLoop : MonoBehaviour
 
     ZoomInController GetZoomInForScene(SceneController.SceneType sceneId, bool movingToRight)
     {
-        ZoomInController z = sceneController.GetScene((int)sceneId).gameObject.GetComponent<ZoomInController>();
-        return z;
+        return sceneController.GetScene((int)sceneId).gameObject.GetComponent<ZoomInController>();
     }
 
     void Update()
