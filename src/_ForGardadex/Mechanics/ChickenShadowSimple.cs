@@ -58,8 +58,7 @@ public class ChickenShadowSimple : MonoBehaviour
 
 			float amount = 	1.0f - Gardadex_Utils.GetRatio( stepsDist, distFullShadow, distNoShadow );
 			shadowSprite.color = new Color( 1.0f,1.0f,1.0f,amount);
-			float scaleAmount = amount;
-			transform.localScale = new Vector3( scaleAmount,scaleAmount,scaleAmount );
+			transform.localScale = new Vector3( amount,amount,amount );
 		}
 	}
 	

@@ -61,11 +61,9 @@ public class RandomMoves : MonoBehaviour
 		tp.Delay( delayTime );
 
 
-		float time = moveTime;
-		
 		if ( gameObject.activeInHierarchy == true )
 		{
-			HOTween.To(transform, time, tp.OnComplete( StartMove ) );
+			HOTween.To(transform, moveTime, tp.OnComplete( StartMove ) );
 		}
 
 	}

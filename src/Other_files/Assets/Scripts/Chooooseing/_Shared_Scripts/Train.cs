@@ -57,8 +57,7 @@ public class Train : MonoBehaviour
 //----------------------------------------------------
 	void Update ()
 	{
-		TrainState thisState = state;
-		switch(thisState)
+		switch(state)
 		{
 		case TrainState.Travelling :
 			
