@@ -9,8 +9,8 @@ public class StarField : MonoBehaviour
 	void Start () {
 		for(int i=0; i<numStars; i++)
 		{
-			float xpos = (float)Random.Range(-1400,1400);
-			float ypos = (float)Random.Range(horizonLine,766);
+			float xpos = Random.Range(-1400,1400);
+			float ypos = Random.Range(horizonLine,766);
 			
 			GameObject newStar = Instantiate(star) as GameObject;
 			newStar.transform.parent = transform;

@@ -18,7 +18,7 @@ public class PeelableEgg : MonoBehaviour
 	public void ResetAtStartOfScene()
 	{
 		unpeelClip = 1;
-		unpeelPerTap = 1.0f/(float)(numTapsToUnpeel);
+		unpeelPerTap = 1.0f/numTapsToUnpeel;
 		tapIndex = 0;
 		wrapper.clipTopRight =new Vector2(1,unpeelClip);
 
