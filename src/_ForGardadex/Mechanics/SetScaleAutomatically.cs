@@ -10,10 +10,10 @@ public class SetScaleAutomatically : MonoBehaviour
 	{
 		if ( !Application.isPlaying ==true )
 		{
-			float colliderScale = gameObject.GetComponent<Character>().characterInformation.relativeScale;
-			colliderScale = colliderScale * sceneScale.topLevelSceneScale;
-			Vector3 colliderMultiply = new Vector3( colliderScale,colliderScale,colliderScale );
-			gameObject.GetComponent<Character>().skeletonAnimation.transform.localScale = colliderMultiply;
+			float characterScale = gameObject.GetComponent<Character>().characterInformation.relativeScale;
+			characterScale = characterScale * sceneScale.topLevelSceneScale;
+			Vector3 skeletonScale = new Vector3( characterScale,characterScale,characterScale );
+			gameObject.GetComponent<Character>().skeletonAnimation.transform.localScale = skeletonScale;
 		}
 	}
 }

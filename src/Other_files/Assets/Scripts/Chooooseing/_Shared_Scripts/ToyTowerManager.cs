@@ -3,7 +3,7 @@ using UnityEngine;
 public class ToyTowerManager : MonoBehaviour
 {
 	public ToyTower [] toyTower;
-	private int nextPresetToAppear;
+	private int nextPresentToAppear;
 
 //----------------------------------------------------
 	public void EnterScene ()
@@ -14,16 +14,16 @@ public class ToyTowerManager : MonoBehaviour
 			toyTower[i].EnterScene();
 		}
 		
-		nextPresetToAppear = 0;
+		nextPresentToAppear = 0;
 	}
 	
 //----------------------------------------------------
 	public void ShowNextPresent (Present present)
 	{
-		if(nextPresetToAppear < toyTower.Length)
+		if(nextPresentToAppear < toyTower.Length)
 		{
-			toyTower[nextPresetToAppear].Appear(present);
-			nextPresetToAppear ++;
+			toyTower[nextPresentToAppear].Appear(present);
+			nextPresentToAppear ++;
 		}
 	}
 	
